@@ -41,13 +41,8 @@ public class Function
 					return;
 				}
 				DirectoryInfo Dir = new DirectoryInfo(folder);
-				// Recursion happens only when the folder holds files directly. A folder holding
-				// only subfolders goes straight to Directory.Delete, which throws because it is
-				// not empty.
-				if(Dir.GetFiles().Length != 0)
-				{ 
-					DeleteFolder(Dir.FullName); 
-				}
+				// The subfolder is emptied first, so Directory.Delete finds it empty.
+				DeleteFolder(Dir.FullName); 
 				System.IO.Directory.Delete(folder);
 			} 
 		} 

@@ -187,12 +187,12 @@ public class ShopPanel : SceneCtrl
         int addCoin = 60;
         // Coins are granted only inside the callback, and only when ok is true. Each ad is worth
         // 60 coins.
-        LORVOTECBase.Instance.ShowIncent(ok =>
+        TJSDKBase.Instance.ShowIncent(ok =>
         {
             if (ok&& GameDate.WatchAdCountEveryDay <= 5)
             {
                 GameDate.GoldCoin += addCoin;
-                LORVOTECBase.Instance.toastText("恭喜获得"+ addCoin + "金币");
+                TJSDKBase.Instance.toastText("恭喜获得"+ addCoin + "金币");
                 GameDate.WatchAdCountEveryDay++;
                 // Records this watch and starts the cooldown that CheckEnableWatchAdBtn counts
                 // down.

@@ -7,6 +7,7 @@ namespace BelviNia.Data
     public static class SDKData
     {
         public const string TjAppKey = "YOUR_TJ_APP_KEY";
+        public const string AppLovinSdkKey = "YOUR_APPLOVIN_SDK_KEY";
         public const string BuglyAppID = "YOUR_BUGLY_APP_ID";
         public const string UMENG_APPKEY = "YOUR_UMENG_APP_KEY";
         public const string TalkingDataKey = "";
