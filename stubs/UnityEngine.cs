@@ -46,7 +46,11 @@ namespace UnityEngine
             if (!wasActive && activeInHierarchy)
                 Enable();
             else if (wasActive && !value)
+            {
+                foreach (var behaviour in Engine.Objects.Where(o => !o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>())
+                    behaviour.enabledNow = false;
                 Engine.Routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
+            }
         }
 
         // Awake (first time only) then OnEnable on each component, parent before children.
@@ -156,10 +160,15 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        internal bool awoken, started;
+        internal bool awoken, enabledNow, started;
 
+        // Once for each activation, even when a parent's activation reaches an object a script has
+        // already activated.
         internal void Wake()
         {
+            if (enabledNow)
+                return;
+            enabledNow = true;
             if (!awoken)
             {
                 awoken = true;
@@ -203,10 +212,14 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Now += deltaTime;
             frameCount++;
-            foreach (var behaviour in Behaviours().Where(b => !b.started))
+            // What a Start enables starts in the same frame, before any Update.
+            for (var fresh = Behaviours().Where(b => !b.started).ToList(); fresh.Count > 0; fresh = Behaviours().Where(b => !b.started).ToList())
             {
-                behaviour.started = true;
-                Send(behaviour, "Start");
+                foreach (var behaviour in fresh)
+                {
+                    behaviour.started = true;
+                    Send(behaviour, "Start");
+                }
             }
             foreach (var behaviour in Behaviours().Where(b => b.started))
                 Send(behaviour, "FixedUpdate");
