@@ -41,11 +41,13 @@ public abstract class SceneTest
         return false;
     }
 
-    protected static string Play(params string[] commands)
+    protected string Play(params string[] commands)
     {
         var screen = new StringWriter();
         foreach (var command in commands)
             Scene.Do(command, screen);
+        // The player logs a script's exception and goes on; here it fails the test.
+        Xunit.Assert.DoesNotContain("Exception", Log.ToString());
         return screen.ToString();
     }
 
