@@ -1,7 +1,7 @@
 // Stand-in for the AppLovin ad SDK (class AppLovin, the ad service): not this project's code. No ad
-// is shown: loading makes that ad ready, showing a ready ad uses it up as watched and closed, and
-// showing one not ready fails its load. Each event goes to the listener object as the message
-// OnADCallBack, as the SDK reports to Unity.
+// is shown: loading makes that ad ready, showing a ready ad uses it up as watched (a rewarded one
+// has its reward approved) and closed, and showing one not ready fails its load. Each event goes
+// to the listener object as the message OnADCallBack, as the SDK reports to Unity.
 using UnityEngine;
 
 public static class AppLovin
@@ -50,6 +50,8 @@ public static class AppLovin
     {
         bool watched = rewardedReady;
         rewardedReady = false;
+        if (watched)
+            Report("REWARDAPPROVEDINFO|1|reward");
         Report(watched ? "HIDDENREWARDED" : "LOADREWARDEDFAILED");
     }
 

@@ -202,6 +202,9 @@ namespace BelviNia.TJAndroid.Ads
     /// </summary>
     public class ApplovinAds : AdsBase
     {
+        // Set by the reward approval event; the rewarded callback reports it when the video hides.
+        private bool rewardApproved = false;
+
         public override void Init(params string[] key)
         {
             TJLog("Applovin Init key" + key[0]);
@@ -236,6 +239,7 @@ namespace BelviNia.TJAndroid.Ads
             // contains another.
             if (ev.Contains("REWARDAPPROVEDINFO"))
             {
+                rewardApproved = true;
                 var sp = ev.Split('|');
                 // The expected format is "...|amount|currency". Fewer fields make this throw.
                 double amount = double.Parse(sp[1]);
@@ -260,17 +264,24 @@ namespace BelviNia.TJAndroid.Ads
                 TJLog("load inter video fail go to load again");
                 LoadInsert();
             }
-            else if (ev.Contains("HIDDENREWARDED") || ev.Contains("HIDDENINTER"))
+            else if (ev.Contains("HIDDENREWARDED"))
             {
                 TJLog("视频播放完成，现在取下次视频");
                 if (incentCallBack != null)
                 {
-                    incentCallBack(true);
+                    // A video closed before its reward was approved reports false.
+                    incentCallBack(rewardApproved);
                     // The callback is cleared after firing so a later hide event cannot reward
                     // twice.
                     incentCallBack = null;
                 }
+                rewardApproved = false;
                 LoadIncent();
+            }
+            else if (ev.Contains("HIDDENINTER"))
+            {
+                TJLog("插屏播放完成，现在取下次插屏");
+                LoadInsert();
             }
         }
 
