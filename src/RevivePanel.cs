@@ -28,16 +28,15 @@ public class RevivePanel : SceneCtrl, IPointerDownHandler //复活界面
         {
             if (CommitPanel.gameObject.activeSelf) //如果是过场时间，点击无效果
                 return;
-            // With no revives left, confirm still opens GamePanel but CanTrigger stays as EndPanel
-            // or the start left it, so play waits for a tap with no invincibility.
+            // With no revives left, confirm does nothing; only cancel leaves the panel.
             if (GameDate.CanReviveCount > 0)
             {
                 GameDate.CanReviveCount--;
                 // CanTrigger false tells GamePanel this is a revive and starts the invincibility
                 // window.
                 GameDate.CanTrigger = false;
+                MonoSingleMode<SceneManager>.mInstance.Open(SceneManager.mSceneNameEnum.GamePanel);
             }
-            MonoSingleMode<SceneManager>.mInstance.Open(SceneManager.mSceneNameEnum.GamePanel);
         }, ButtonAniType.shake);
 
         // Cancelling goes through EndPanel, which zeroes the score and runs the end-of-game steps.

@@ -86,6 +86,8 @@ public class GameTests : SceneTest
         screen = Play("wait 0.2", "hit", "show");
         Assert.Null(GameObject.Find("ReviveSprite"));
         Assert.Equal("RevivePanel", Shown(screen, "panel"));
+        // With no revive left, confirm does not resume the run.
+        Assert.Equal("RevivePanel", Shown(Play("wait 1", "click RevivePanelConfirmBtn", "show"), "panel"));
     }
 
     [Fact]
@@ -212,12 +214,19 @@ public class GameTests : SceneTest
         if (Fresh()) return;
         Assert.Equal(1, Count("获取视频"));
         Assert.Equal(1, Count("获取插频"));
-        Play("click StartPanelShopBtn", "click WatchAdBtn", "send TJSDK OnADCallBack HIDDENREWARDED");
+        Play("click StartPanelShopBtn");
+        // The ad's events are on their way while the listener is elsewhere; then it closes early.
+        AppLovin.SetUnityAdListener("Elsewhere");
+        Play("click WatchAdBtn");
+        AppLovin.SetUnityAdListener("TJSDK");
+        Play("send TJSDK OnADCallBack HIDDENREWARDED");
+        Assert.Equal(0, GameDate.GoldCoin);
+        Play("click WatchAdBtn", "send TJSDK OnADCallBack HIDDENREWARDED");
         Assert.Equal(60, GameDate.GoldCoin);
         Play("send TJSDK OnADCallBack LOADINTERFAILED", "send TJSDK OnADCallBack LOADREWARDEDFAILED");
         Assert.Equal(1, Count("load inter video fail go to load again"));
         Assert.Equal(2, Count("获取插频"));
-        Assert.Equal(4, Count("获取视频"));
+        Assert.Equal(5, Count("获取视频"));
     }
 
     [Fact]
