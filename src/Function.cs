@@ -11,8 +11,8 @@ using System.Xml;
 public class Function
 {
 	/// <summary>
-	/// Deletes the contents of dir but not dir itself. Hitting any entry whose path contains "svn"
-	/// stops the whole walk at once, so entries listed after it are left in place.
+	/// Deletes the contents of dir but not dir itself. Any entry whose path contains "svn" is
+	/// skipped and left in place; the walk goes on with the next entry.
 	/// </summary>
 	public static void DeleteFolder(string dir)
 	{
@@ -21,10 +21,10 @@ public class Function
 			if (System.IO.File.Exists(folder)) 
 			{
 				// The match is a substring test on the full path, so any file under a parent
-				// folder whose name contains "svn" also ends the walk.
+				// folder whose name contains "svn" is also skipped.
 				if(folder.Contains("svn"))
 				{
-					return;
+					continue;
 				}
 				FileInfo fileInfo = new FileInfo(folder);
 				// A read-only file would make File.Delete throw, so the attribute is reset first.
@@ -38,7 +38,7 @@ public class Function
 			{
 				if(folder.Contains("svn"))
 				{
-					return;
+					continue;
 				}
 				DirectoryInfo Dir = new DirectoryInfo(folder);
 				// The subfolder is emptied first, so Directory.Delete finds it empty.
@@ -78,7 +78,12 @@ public class Function
 			if(subPath.EndsWith(".svn"))
 			{
 				DirectoryInfo subDir = new DirectoryInfo(subPath);
-				// The folder's own attributes are cleared before the recursive delete.
+				// The attributes of the folder and of all it holds are cleared before the recursive
+				// delete, since a working copy keeps its files read-only.
+				foreach (FileSystemInfo fsi in subDir.GetFileSystemInfos("*", SearchOption.AllDirectories))
+				{
+					fsi.Attributes = FileAttributes.Normal;
+				}
 				subDir.Attributes = FileAttributes.Normal;
 				System.IO.Directory.Delete(subPath, true);
 				Debug.Log(subPath);
@@ -255,11 +260,10 @@ public class Function
 				string nameString = el.GetAttribute("android:name");
 				if(nameString.Contains(fixQqString))
 				{ 
-					// A matching activity without an intent-filter leaves this null, and the loop
-					// below throws. A non-element child such as a comment fails the XmlElement
-					// cast.
-					XmlNode intent_filter = el.SelectSingleNode("intent-filter");
-					foreach (XmlElement iel in intent_filter.ChildNodes)
+					// The element children of the first intent-filter: none when it is missing, and
+					// a comment is not one of them.
+					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in intent_filter)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("tencent"))
@@ -289,8 +293,8 @@ public class Function
 				string nameString = el.GetAttribute("android:name");
 				if(nameString.Contains(fixQqString))
 				{ 
-					XmlNode intent_filter = el.SelectSingleNode("intent-filter");
-					foreach (XmlElement iel in intent_filter.ChildNodes)
+					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in intent_filter)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("qqPay"))
@@ -320,8 +324,8 @@ public class Function
 				string nameString = el.GetAttribute("android:name");
 				if(nameString.Contains(fixQqString))
 				{ 
-					XmlNode intent_filter = el.SelectSingleNode("intent-filter");
-					foreach (XmlElement iel in intent_filter.ChildNodes)
+					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in intent_filter)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("tencent"))
@@ -352,8 +356,8 @@ public class Function
 				string nameString = el.GetAttribute("android:name");
 				if(nameString.Contains(fixQqString))
 				{ 
-					XmlNode intent_filter = el.SelectSingleNode("intent-filter");
-					foreach (XmlElement iel in intent_filter.ChildNodes)
+					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in intent_filter)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("wx"))
@@ -384,8 +388,8 @@ public class Function
 				string nameString = el.GetAttribute("android:name");
 				if(nameString.Contains(fixQqString))
 				{ 
-					XmlNode intent_filter = el.SelectSingleNode("intent-filter");
-					foreach (XmlElement iel in intent_filter.ChildNodes)
+					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in intent_filter)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("qihoosdkgame"))
@@ -416,8 +420,8 @@ public class Function
 				string nameString = el.GetAttribute("android:name");
 				if(nameString.Contains(fixQqString))
 				{ 
-					XmlNode intent_filter = el.SelectSingleNode("intent-filter");
-					foreach (XmlElement iel in intent_filter.ChildNodes)
+					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in intent_filter)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("dcnspsdk"))

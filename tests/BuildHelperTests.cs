@@ -45,14 +45,21 @@ public class BuildHelperTests : IDisposable
         Made("dir/d.txt");
         Function.DeleteFolder(Path.Combine(root, "dir"));
         Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(root, "dir")));
+        // An svn entry is skipped, and the walk goes on past it.
+        Made("dir/.svn/entries");
+        foreach (var name in "efghijkl")
+            Made("dir/" + name + ".txt");
+        Function.DeleteFolder(Path.Combine(root, "dir"));
+        Assert.Equal(new[] { ".svn" }, Directory.GetFileSystemEntries(Path.Combine(root, "dir")).Select(Path.GetFileName));
     }
 
     [Fact]
     public void ManifestEditsSetValuesPackageNameAndSchemes()
     {
         const string android = "xmlns:android=\"http://schemas.android.com/apk/res/android\"";
+        // Each filter starts with a comment, and each activity comes again without a filter.
         string Activity(string name, string scheme) =>
-            $"<activity android:name=\"{name}\"><intent-filter><data android:scheme=\"{scheme}\" android:host=\"h\" /></intent-filter></activity>";
+            $"<activity android:name=\"{name}\"><intent-filter><!-- link --><data android:scheme=\"{scheme}\" android:host=\"h\" /></intent-filter></activity><activity android:name=\"{name}\" />";
         var manifest = Made("AndroidManifest.xml", $"<manifest {android}><application>" +
             "<meta-data android:name=\"CHANNEL\" android:value=\"old\" />" +
             "<provider android:authorities=\"${PACKAGE_NAME}.files\" android:process=\":${PACKAGE_NAME}\" />" +
