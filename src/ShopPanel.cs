@@ -189,7 +189,7 @@ public class ShopPanel : SceneCtrl
         // 60 coins.
         TJSDKBase.Instance.ShowIncent(ok =>
         {
-            if (ok&& GameDate.WatchAdCountEveryDay <= 5)
+            if (ok&& GameDate.WatchAdCountEveryDay < 5)
             {
                 GameDate.GoldCoin += addCoin;
                 TJSDKBase.Instance.toastText("恭喜获得"+ addCoin + "金币");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq.Expressions;
 using BelviNia.Tools;
 
@@ -95,10 +96,9 @@ namespace BelviNia.TJAndroid.Ads
                             {
                                 try
                                 {
-                                    // float.Parse uses the current culture, so a device whose
-                                    // locale writes commas as decimals may reject "0.5" and fall
-                                    // back to -1.
-                                    AdLocation.BannerRate = float.Parse(bb[1].ToString());
+                                    // Parsed with the invariant culture, so "0.5" reads the same
+                                    // whatever the device's locale.
+                                    AdLocation.BannerRate = float.Parse(bb[1].ToString(), CultureInfo.InvariantCulture);
                                     Debug.Log("banner"+ AdLocation.BannerRate);
                                 }
                                 catch 
@@ -111,7 +111,7 @@ namespace BelviNia.TJAndroid.Ads
                             {
                                 try
                                 {
-                                    AdLocation.InsertRate = float.Parse(bb[1].ToString());
+                                    AdLocation.InsertRate = float.Parse(bb[1].ToString(), CultureInfo.InvariantCulture);
                                     Debug.Log("Insert" + AdLocation.InsertRate);
                                 }
                                 catch
@@ -124,7 +124,7 @@ namespace BelviNia.TJAndroid.Ads
                             {
                                 try
                                 {
-                                    AdLocation.SplashRate = float.Parse(bb[1].ToString());
+                                    AdLocation.SplashRate = float.Parse(bb[1].ToString(), CultureInfo.InvariantCulture);
                                     Debug.Log("Splash" + AdLocation.SplashRate);
                                 }
                                 catch
@@ -165,9 +165,15 @@ namespace BelviNia.TJAndroid.Ads
                     {
                         TJLog("===== 互推比例 =====\n" + result);
                         result = result.Replace("value:", string.Empty);
-                        // A malformed value throws out of the callback, because this parse has no
-                        // guard.
-                        miniAdsValue = float.Parse(result);
+                        // A malformed value reads as -1, not received or not parsable.
+                        try
+                        {
+                            miniAdsValue = float.Parse(result, CultureInfo.InvariantCulture);
+                        }
+                        catch
+                        {
+                            miniAdsValue = -1;
+                        }
                     }
 
                     else if (array[0].Equals("extra"))
