@@ -52,7 +52,6 @@ public class GiftPanel : SceneCtrl
         Debug.Log("输入的值是：" + Input.text);
         string TextValue;
         int TextIntValue = 0;
-        string OriginText = Input.text;
         string InputText = Input.text;
         // Codes must be exactly 10 characters: a 5-character prefix plus a 5-character number.
         if (InputText.Length == 10)
@@ -69,19 +68,19 @@ public class GiftPanel : SceneCtrl
         {
             // Replace removes the prefix wherever it appears, not just at the start; "AXTFY00042"
             // yields 42.
-            TextValue = OriginText.Replace("AXTFY", string.Empty);
+            TextValue = InputText.Replace("AXTFY", string.Empty);
             TextIntValue = IntParse(TextValue);
             Debug.Log("AXTFY" + TextIntValue);
         }
         if (InputText.StartsWith("BXTFY"))
         {
-            TextValue = OriginText.Replace("BXTFY", string.Empty);
+            TextValue = InputText.Replace("BXTFY", string.Empty);
             TextIntValue = IntParse(TextValue);
             Debug.Log("BXTFY" + TextIntValue);
         }
         if (InputText.StartsWith("CXTFY"))
         {
-            TextValue = OriginText.Replace("CXTFY", string.Empty);
+            TextValue = InputText.Replace("CXTFY", string.Empty);
             TextIntValue = IntParse(TextValue);
             Debug.Log("CXTFY" + TextIntValue);
         }
@@ -94,8 +93,8 @@ public class GiftPanel : SceneCtrl
         }
         else if (InputText.StartsWith("AXTFY") && TextIntValue >= 1 && TextIntValue <= 99999)
         {
-            Debug.Log("---" + HasGiveRedBodyGift);
-            if (HasGiveRedBodyGift)
+            Debug.Log("---" + HasGive_50_CoinGift);
+            if (HasGive_50_CoinGift)
             {
                 TipText.text = "此兑换码已经解锁过";
                 MonoSingleMode<MessageTip>.mInstance.ToastText("此兑换码已经解锁过");
@@ -105,13 +104,13 @@ public class GiftPanel : SceneCtrl
                 TipText.text = "50金币解锁成功";
                 MonoSingleMode<MessageTip>.mInstance.ToastText("50金币解锁成功");
                 GameDate.GoldCoin += 50;
-                HasGiveRedBodyGift = true;
+                HasGive_50_CoinGift = true;
             }
         }
         else if (InputText.StartsWith("BXTFY") && TextIntValue >= 1 && TextIntValue <= 99999)
         {
-            Debug.Log("---" + HasGive_10_CoinGift);
-            if (HasGive_10_CoinGift)
+            Debug.Log("---" + HasGive_40_CoinGift);
+            if (HasGive_40_CoinGift)
             {
                 TipText.text = "此兑换码已经解锁过";
                 MonoSingleMode<MessageTip>.mInstance.ToastText("此兑换码已经解锁过");
@@ -121,7 +120,7 @@ public class GiftPanel : SceneCtrl
                 TipText.text = "40金币解锁成功";
                 MonoSingleMode<MessageTip>.mInstance.ToastText("40金币解锁成功");
                 GameDate.GoldCoin += 40;
-                HasGive_10_CoinGift = true;
+                HasGive_40_CoinGift = true;
             }
         }
         else if (InputText.StartsWith("CXTFY") && TextIntValue >= 1 && TextIntValue <= 99999)
@@ -149,7 +148,7 @@ public class GiftPanel : SceneCtrl
     }
 
     //保存是否给予了50金币兑换
-    public static bool HasGiveRedBodyGift
+    public static bool HasGive_50_CoinGift
     {
         get
         {
@@ -179,7 +178,7 @@ public class GiftPanel : SceneCtrl
     }
 
     //保存是否给予了40金币兑换
-    public static bool HasGive_10_CoinGift
+    public static bool HasGive_40_CoinGift
     {
         get
         {

@@ -171,7 +171,7 @@ public class GameTests : SceneTest
     {
         if (Fresh(new object[] { code, tip })) return;
         GameDate.GoldCoin = 5;
-        GiftPanel.HasGiveRedBodyGift = true;
+        GiftPanel.HasGive_50_CoinGift = true;
         var screen = Play("click StartPanelGiftBtn", "type GiftPanelInputField " + code, "click GiftPanelConfirmBtn", "show");
         Assert.Equal(tip, Shown(screen, "GiftPanelResultTipText"));
         Assert.Equal(5, GameDate.GoldCoin);
