@@ -200,37 +200,37 @@ public class Function
 			XmlNodeList elements3 = xmlDocument.GetElementsByTagName("provider"); 
 			foreach (XmlElement el in elements3)
 			{
-				string host = el.GetAttribute("android:authorities");
-				if(host.Contains(fixPackageString))
+				string authorities = el.GetAttribute("android:authorities");
+				if(authorities.Contains(fixPackageString))
 				{              
-					el.SetAttribute("android:authorities", host.Replace(fixPackageString, packageName));
+					el.SetAttribute("android:authorities", authorities.Replace(fixPackageString, packageName));
 				}
 			}
 			XmlNodeList elements4 = xmlDocument.GetElementsByTagName("provider"); 
 			foreach (XmlElement el in elements4)
 			{
-				string host = el.GetAttribute("android:process");
-				if(host.Contains(fixPackageString))
+				string process = el.GetAttribute("android:process");
+				if(process.Contains(fixPackageString))
 				{              
-					el.SetAttribute("android:process", host.Replace(fixPackageString, packageName));
+					el.SetAttribute("android:process", process.Replace(fixPackageString, packageName));
 				}
 			}
 			XmlNodeList elements5 = xmlDocument.GetElementsByTagName("service"); 
 			foreach (XmlElement el in elements5)
 			{
-				string host = el.GetAttribute("android:process");
-				if(host.Contains(fixPackageString))
+				string process = el.GetAttribute("android:process");
+				if(process.Contains(fixPackageString))
 				{              
-					el.SetAttribute("android:process", host.Replace(fixPackageString, packageName));
+					el.SetAttribute("android:process", process.Replace(fixPackageString, packageName));
 				}
 			}
 			XmlNodeList elements6 = xmlDocument.GetElementsByTagName("activity"); 
 			foreach (XmlElement el in elements6)
 			{
-				string host = el.GetAttribute("android:taskAffinity");
-				if(host.Contains(fixPackageString))
+				string taskAffinity = el.GetAttribute("android:taskAffinity");
+				if(taskAffinity.Contains(fixPackageString))
 				{              
-					el.SetAttribute("android:taskAffinity", host.Replace(fixPackageString, packageName));
+					el.SetAttribute("android:taskAffinity", taskAffinity.Replace(fixPackageString, packageName));
 				}
 				// Placeholders in an activity's name are replaced as well as in taskAffinity.
 				string nameString = el.GetAttribute("android:name");
@@ -248,22 +248,22 @@ public class Function
 	/// </summary>
 	public static void UpdateUmengShareQQKey(string xmlPath, string qqKey)
 	{
-		string fixQqString = "com.umeng.qq.tencent.AuthActivity";
+		string activityName = "com.umeng.qq.tencent.AuthActivity";
 		if(System.IO.File.Exists(xmlPath))
 		{
 			XmlDocument xmlDocument = new XmlDocument();
 			xmlDocument.XmlResolver = null;
 			xmlDocument.Load(xmlPath);
-			XmlNodeList manifest = xmlDocument.SelectNodes("manifest/application/activity");
-			foreach (XmlElement el in manifest)
+			XmlNodeList activities = xmlDocument.SelectNodes("manifest/application/activity");
+			foreach (XmlElement el in activities)
 			{
 				string nameString = el.GetAttribute("android:name");
-				if(nameString.Contains(fixQqString))
+				if(nameString.Contains(activityName))
 				{ 
 					// The element children of the first intent-filter: none when it is missing, and
 					// a comment is not one of them.
-					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
-					foreach (XmlElement iel in intent_filter)
+					XmlNodeList filterChildren = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in filterChildren)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("tencent"))
@@ -281,20 +281,20 @@ public class Function
 	/// </summary>
 	public static void UpdateCcpayGameId(string xmlPath, string gameId)
 	{
-		string fixQqString = "com.lion.ccpay.app.user.QQPayActivity";
+		string activityName = "com.lion.ccpay.app.user.QQPayActivity";
 		if(System.IO.File.Exists(xmlPath))
 		{
 			XmlDocument xmlDocument = new XmlDocument();
 			xmlDocument.XmlResolver = null;
 			xmlDocument.Load(xmlPath);
-			XmlNodeList manifest = xmlDocument.SelectNodes("manifest/application/activity");
-			foreach (XmlElement el in manifest)
+			XmlNodeList activities = xmlDocument.SelectNodes("manifest/application/activity");
+			foreach (XmlElement el in activities)
 			{
 				string nameString = el.GetAttribute("android:name");
-				if(nameString.Contains(fixQqString))
+				if(nameString.Contains(activityName))
 				{ 
-					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
-					foreach (XmlElement iel in intent_filter)
+					XmlNodeList filterChildren = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in filterChildren)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("qqPay"))
@@ -312,20 +312,20 @@ public class Function
 	/// </summary>
 	public static void UpdateYYBQQPayId(string xmlPath, string qqId)
 	{
-		string fixQqString = "com.tencent.tauth.AuthActivity";
+		string activityName = "com.tencent.tauth.AuthActivity";
 		if(System.IO.File.Exists(xmlPath))
 		{
 			XmlDocument xmlDocument = new XmlDocument();
 			xmlDocument.XmlResolver = null;
 			xmlDocument.Load(xmlPath);
-			XmlNodeList manifest = xmlDocument.SelectNodes("manifest/application/activity");
-			foreach (XmlElement el in manifest)
+			XmlNodeList activities = xmlDocument.SelectNodes("manifest/application/activity");
+			foreach (XmlElement el in activities)
 			{
 				string nameString = el.GetAttribute("android:name");
-				if(nameString.Contains(fixQqString))
+				if(nameString.Contains(activityName))
 				{ 
-					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
-					foreach (XmlElement iel in intent_filter)
+					XmlNodeList filterChildren = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in filterChildren)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("tencent"))
@@ -344,20 +344,20 @@ public class Function
 	/// </summary>
 	public static void UpdateYYBWeixinPayId(string xmlPath, string weixinId)
 	{
-		string fixQqString = ".wxapi.YYBWXEntryActivity";
+		string activityName = ".wxapi.YYBWXEntryActivity";
 		if(System.IO.File.Exists(xmlPath))
 		{
 			XmlDocument xmlDocument = new XmlDocument();
 			xmlDocument.XmlResolver = null;
 			xmlDocument.Load(xmlPath);
-			XmlNodeList manifest = xmlDocument.SelectNodes("manifest/application/activity");
-			foreach (XmlElement el in manifest)
+			XmlNodeList activities = xmlDocument.SelectNodes("manifest/application/activity");
+			foreach (XmlElement el in activities)
 			{
 				string nameString = el.GetAttribute("android:name");
-				if(nameString.Contains(fixQqString))
+				if(nameString.Contains(activityName))
 				{ 
-					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
-					foreach (XmlElement iel in intent_filter)
+					XmlNodeList filterChildren = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in filterChildren)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("wx"))
@@ -376,20 +376,20 @@ public class Function
 	/// </summary>
 	public static void UpdateQihooAppKey(string xmlPath, string appKey)
 	{
-		string fixQqString = "com.qihoo.gamecenter.sdk.activity.QhDeepLinkActivity";
+		string activityName = "com.qihoo.gamecenter.sdk.activity.QhDeepLinkActivity";
 		if(System.IO.File.Exists(xmlPath))
 		{
 			XmlDocument xmlDocument = new XmlDocument();
 			xmlDocument.XmlResolver = null;
 			xmlDocument.Load(xmlPath);
-			XmlNodeList manifest = xmlDocument.SelectNodes("manifest/application/activity");
-			foreach (XmlElement el in manifest)
+			XmlNodeList activities = xmlDocument.SelectNodes("manifest/application/activity");
+			foreach (XmlElement el in activities)
 			{
 				string nameString = el.GetAttribute("android:name");
-				if(nameString.Contains(fixQqString))
+				if(nameString.Contains(activityName))
 				{ 
-					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
-					foreach (XmlElement iel in intent_filter)
+					XmlNodeList filterChildren = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in filterChildren)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("qihoosdkgame"))
@@ -408,20 +408,20 @@ public class Function
 	/// </summary>
 	public static void UpdateDownjoyAppId(string xmlPath, string appId)
 	{
-		string fixQqString = "com.downjoy.activity.SdkActivity";
+		string activityName = "com.downjoy.activity.SdkActivity";
 		if(System.IO.File.Exists(xmlPath))
 		{
 			XmlDocument xmlDocument = new XmlDocument();
 			xmlDocument.XmlResolver = null;
 			xmlDocument.Load(xmlPath);
-			XmlNodeList manifest = xmlDocument.SelectNodes("manifest/application/activity");
-			foreach (XmlElement el in manifest)
+			XmlNodeList activities = xmlDocument.SelectNodes("manifest/application/activity");
+			foreach (XmlElement el in activities)
 			{
 				string nameString = el.GetAttribute("android:name");
-				if(nameString.Contains(fixQqString))
+				if(nameString.Contains(activityName))
 				{ 
-					XmlNodeList intent_filter = el.SelectNodes("intent-filter[1]/*");
-					foreach (XmlElement iel in intent_filter)
+					XmlNodeList filterChildren = el.SelectNodes("intent-filter[1]/*");
+					foreach (XmlElement iel in filterChildren)
 					{
 						string scheme = iel.GetAttribute("android:scheme");
 						if(scheme.Contains("dcnspsdk"))
