@@ -78,27 +78,26 @@ namespace BelviNia.TJAndroid.Ads
             if (result.Contains("extra"))
             {
                 Debug.Log("extra 开始解析");
-                var aString = result;
                 // Drops everything up to and including the first colon. For
                 // "extra:[["banner","0.5"]]" this leaves the JSON array.
-                var sString = aString.Replace(aString.Split(':')[0] + ":", string.Empty);
-                Debug.Log("extra的值：" + sString);
+                var extraJson = result.Replace(result.Split(':')[0] + ":", string.Empty);
+                Debug.Log("extra的值：" + extraJson);
                 try
                 {
-                    var jsonObject = LitJson.JsonMapper.ToObject(sString);
-                    foreach (LitJson.JsonData bb in jsonObject)
+                    var jsonObject = LitJson.JsonMapper.ToObject(extraJson);
+                    foreach (LitJson.JsonData pair in jsonObject)
                     {
                         // Each entry must be a two-element pair of type name and rate. Other
                         // shapes are logged and skipped.
-                        if (bb.Count == 2)
+                        if (pair.Count == 2)
                         {
-                            if (bb[0].ToString() == "banner")
+                            if (pair[0].ToString() == "banner")
                             {
                                 try
                                 {
                                     // Parsed with the invariant culture, so "0.5" reads the same
                                     // whatever the device's locale.
-                                    AdLocation.BannerRate = float.Parse(bb[1].ToString(), CultureInfo.InvariantCulture);
+                                    AdLocation.BannerRate = float.Parse(pair[1].ToString(), CultureInfo.InvariantCulture);
                                     Debug.Log("banner"+ AdLocation.BannerRate);
                                 }
                                 catch 
@@ -107,11 +106,11 @@ namespace BelviNia.TJAndroid.Ads
                                 }
                                 
                             }
-                            if (bb[0].ToString() == "inters")
+                            if (pair[0].ToString() == "inters")
                             {
                                 try
                                 {
-                                    AdLocation.InsertRate = float.Parse(bb[1].ToString(), CultureInfo.InvariantCulture);
+                                    AdLocation.InsertRate = float.Parse(pair[1].ToString(), CultureInfo.InvariantCulture);
                                     Debug.Log("Insert" + AdLocation.InsertRate);
                                 }
                                 catch
@@ -120,11 +119,11 @@ namespace BelviNia.TJAndroid.Ads
                                 }
                             }
 
-                            if (bb[0].ToString() == "splash")
+                            if (pair[0].ToString() == "splash")
                             {
                                 try
                                 {
-                                    AdLocation.SplashRate = float.Parse(bb[1].ToString(), CultureInfo.InvariantCulture);
+                                    AdLocation.SplashRate = float.Parse(pair[1].ToString(), CultureInfo.InvariantCulture);
                                     Debug.Log("Splash" + AdLocation.SplashRate);
                                 }
                                 catch

@@ -240,10 +240,10 @@ namespace BelviNia.TJAndroid.Ads
             if (ev.Contains("REWARDAPPROVEDINFO"))
             {
                 rewardApproved = true;
-                var sp = ev.Split('|');
+                var fields = ev.Split('|');
                 // The expected format is "...|amount|currency". Fewer fields make this throw.
-                double amount = double.Parse(sp[1]);
-                string currency = sp[2];
+                double amount = double.Parse(fields[1]);
+                string currency = fields[2];
                 TJLog("视频开始播放  ");
             }
             else if (ev.Contains("LOADEDREWARDED"))
