@@ -11,7 +11,7 @@ public class EndPanel : SceneCtrl, IPointerDownHandler
     {
         // While the Commit child is showing, taps on the panel are ignored so the player can't
         // leave mid-transition.
-        if (CommitPanel.gameObject.activeSelf)
+        if (CommitPanel.activeSelf)
             return;
         MonoSingleMode<SceneManager>.mInstance.Open(SceneManager.mSceneNameEnum.StartPanel);
         MonoSingleMode<TrailControler>.mInstance.HideTrail();

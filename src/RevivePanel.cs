@@ -26,7 +26,7 @@ public class RevivePanel : SceneCtrl, IPointerDownHandler //复活界面
 
         BindButton(RevivePanelConfirmBtn, () =>
         {
-            if (CommitPanel.gameObject.activeSelf) //如果是过场时间，点击无效果
+            if (CommitPanel.activeSelf) //如果是过场时间，点击无效果
                 return;
             // With no revives left, confirm does nothing; only cancel leaves the panel.
             if (GameDate.CanReviveCount > 0)

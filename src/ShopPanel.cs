@@ -144,13 +144,13 @@ public class ShopPanel : SceneCtrl
         if (TimeManage.LeftTime() > 0 && GameDate.WatchAdCountEveryDay < 5)
         {
             LeftTimeText.gameObject.SetActive(true);
-            WatchAdBtn.GetComponent<Button>().interactable = false;
+            WatchAdBtn.interactable = false;
             LeftTimeText.text= "还剩"+TimeManage.LeftTime()+"秒";
 
         }
         else
         {
-            WatchAdBtn.GetComponent<Button>().interactable = true;
+            WatchAdBtn.interactable = true;
             LeftTimeText.gameObject.SetActive(false);
         }
     }
@@ -208,7 +208,7 @@ public class ShopPanel : SceneCtrl
                     WatchAdBtn.gameObject.SetActive(true);
                 }
             }
-        }); ;
+        });
         // This runs right after the ad is requested and may come before the callback. The callback
         // refreshes again once the reward is added.
         RefeshWatchAdShow();

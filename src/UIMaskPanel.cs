@@ -28,6 +28,6 @@ public class UIMaskPanel : MonoSingleMode<UIMaskPanel>
     /// </summary>
     public bool UIMaskPanelActive()
     {
-        return UiMaskPanel.gameObject.activeSelf;
+        return UiMaskPanel.activeSelf;
     }
 }
