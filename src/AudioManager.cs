@@ -163,7 +163,7 @@ public class AudioManager : MonoSingleMode<AudioManager>
     {
         // Slot 0 of AudioCp is overwritten with the chosen track, so PlayMusic(0) and any later
         // use of id 0 get this track.
-        AudioCp[0] = MusicAudioCp[(ChangeMusic())];
+        AudioCp[0] = MusicAudioCp[ChangeMusic()];
         PlayMusic(0);
     }
     /// <summary>

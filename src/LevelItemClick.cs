@@ -37,15 +37,15 @@ public class LevelItemClick : MonoBehaviour
     {
         // Level number comes from the object name, e.g. "Item3" gives 3; LevelItemController's
         // Awake sets these names, and int.Parse throws on any other name.
-        string mName = transform.name.Replace("Item", string.Empty);
-        GameDate.CurrentSeclectLevel = int.Parse(mName);
+        string levelIndex = transform.name.Replace("Item", string.Empty);
+        GameDate.CurrentSeclectLevel = int.Parse(levelIndex);
         // Set before the lock check, so even a locked tap updates the selected and next level.
-        GameDate.NextUnlockLevel = int.Parse(mName) + 1;
+        GameDate.NextUnlockLevel = int.Parse(levelIndex) + 1;
         // Unlock state is stored as a string; only "1" counts as unlocked.
-        if (GameDate.GetUnlockLevel(int.Parse(mName)) == "1")
+        if (GameDate.GetUnlockLevel(int.Parse(levelIndex)) == "1")
         {
             Debug.Log("已解锁关卡");
-            MonoSingleMode<LevelsManage>.mInstance.ReadLevelConfig(int.Parse(mName));
+            MonoSingleMode<LevelsManage>.mInstance.ReadLevelConfig(int.Parse(levelIndex));
             MonoSingleMode<SceneManager>.mInstance.Open(SceneManager.mSceneNameEnum.GamePanel);
         }
         else
@@ -58,8 +58,8 @@ public class LevelItemClick : MonoBehaviour
     /// </summary>
     public void RefeshLockState()
     {
-        string mName = transform.name.Replace("Item",string.Empty);
-        if (GameDate.GetUnlockLevel(int.Parse(mName)) == "1")
+        string levelIndex = transform.name.Replace("Item",string.Empty);
+        if (GameDate.GetUnlockLevel(int.Parse(levelIndex)) == "1")
         {
             GetComponent<Image>().sprite = LevelsModePanel.Instance.UnLockImage;
             // The first child, the number label, is shown only for unlocked levels.
